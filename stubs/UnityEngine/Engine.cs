@@ -225,9 +225,8 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		/// <summary>Nothing is rendered here, so the level is only kept.</summary>
-		public static int level;
-		public static void SetQualityLevel(int index) => level = index;
+		/// <summary>Nothing is rendered here: there is no quality to set.</summary>
+		public static void SetQualityLevel(int index) { }
 	}
 
 	public static class Random
