@@ -21,9 +21,8 @@ public class SplashScript : MonoBehaviour {
 	/// </summary>
 	void OnApplicationPause(bool p)
 	{
-		if (p)
-			StopCoroutine ("count");
-		else
+		StopCoroutine ("count");
+		if (!p)
 			StartCoroutine("count");
 	}
 	

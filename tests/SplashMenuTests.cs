@@ -11,6 +11,8 @@ public class SplashMenuTests : GameTest
 		Assert.DoesNotContain("showBannerAd", log.ToString());
 		Do("wait 2.8");
 		Assert.Contains("AdmofiUnityPlugin.showBannerAd(YOUR_BANNER_UNIT_ID, 5)", log.ToString());
+		// The launch's resume does not start a second splash: each ad is asked for once.
+		Assert.Single(log.ToString().Split('\n'), l => l == "AdmofiUnityPlugin.requestInterstitalAd(YOUR_MENU_INTERSTITIAL_UNIT_ID)");
 		Assert.Equal("game splash", Get<Image>("Splash").overrideSprite.name);
 		Do("wait 3.7");
 		Assert.Equal(0, Application.loadedLevel);

@@ -119,6 +119,7 @@ namespace UnityEngine
 		internal static int loaded = -1, pending = -1;
 		internal static double time;
 		public static bool quit;
+		static bool launched;
 
 		/// <summary>A new launch: no objects, scenes or time. PlayerPrefs stay, as on a device.</summary>
 		public static void Reset()
@@ -131,6 +132,7 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			AudioListener.pause = false;
 			quit = false;
+			launched = false;
 		}
 
 		public static void AddScene(string name, Action build) => scenes.Add((name, build));
@@ -175,6 +177,12 @@ namespace UnityEngine
 			{
 				b.started = true;
 				b.Message("Start");
+			}
+			// As on a device, a launch reports the app as resumed once, after the first Start calls.
+			if (!launched)
+			{
+				launched = true;
+				Send("OnApplicationPause", false);
 			}
 			live.ForEach(b => b.Message("Update"));
 			foreach (var r in routines.ToList())
