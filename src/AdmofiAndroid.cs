@@ -223,7 +223,7 @@ public class AdmofiAndroid
 		
 		Debug.Log("Inside AdmofiAndroid Show Interstitial");
 		
-		_plugin.Call( "showInterstitalAd", adUnitId);
+		_plugin.Call( "showIncentiviseAd", adUnitId);
 		
 	}
 	

@@ -62,7 +62,7 @@ public class AdsTests : GameTest
 			"AdmofiUnityPlugin.recordEvent(level=2)",
 			"AdmofiUnityPlugin.requestIncentiviseAd(reward)",
 			"AdmofiAndroidManager: onAdmNoAdEvent Fired",
-			"AdmofiUnityPlugin.showInterstitalAd(reward)");
+			"AdmofiUnityPlugin.showIncentiviseAd(reward)");
 	}
 
 	[Fact]

@@ -28,6 +28,7 @@ namespace com.admofi.sdk.lib.and.unity
 		public void hideBannerAd(string unit, bool hide) => Log("hideBannerAd", unit, hide);
 		public void destroyBannerAd(string unit) => Log("destroyBannerAd", unit);
 		public void showInterstitalAd(string unit) => Log("showInterstitalAd", unit);
+		public void showIncentiviseAd(string unit) => Log("showIncentiviseAd", unit);
 		public void recordEvent(string data) => Log("recordEvent", data);
 
 		public void showBannerAd(string unit, int position)
