@@ -94,7 +94,7 @@ public class GameManager : MonoBehaviour {
 	private void SetColorBG(){
 		// Range with ints excludes the upper bound, so each channel is 169 to 254, keeping the
 		// background light.
-		BG.color = new Color32 ((byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),(byte)(255));
+		BG.color = new Color32 ((byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),255);
 	}
 
 	private void checkWin(){

@@ -80,7 +80,7 @@ public class GameManagerSingle : MonoBehaviour {
 	}
 
 	private void SetColorBG(){
-		BG.color = new Color32 ((byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),(byte)(255));
+		BG.color = new Color32 ((byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),(byte)UnityEngine.Random.Range(169,255),255);
 	}
 
 	private void checkWin(){
